@@ -92,7 +92,7 @@ namespace pavucina
 
             foreach (int[] tah in seznamMoznychTahu) 
             {
-                ohodnoceniTahu.Add(alfaBeta(hraje, obtiznostAlfaBeta, tah[0], tah[1], int.MinValue, int.MaxValue));
+                ohodnoceniTahu.Add(alfaBeta(hraje, obtiznostAlfaBeta, tah[0], tah[1], -int.MaxValue, int.MaxValue));
             }
             for (int count = 0; count < seznamMoznychTahu.Count; count++)
             {
@@ -100,10 +100,10 @@ namespace pavucina
                 provedTah(seznamMoznychTahu[count][0], seznamMoznychTahu[count][1]);
                 foreach (Tah tah in seznamTahu)
                 {
-                    // This compares the stored fly positions against the fly's position passed in,
-                    // not against poziceMouchy after the candidate move, so the result is the same
-                    // for every candidate.
-                    if (tah.Poz_moucha == poziceM)
+                    // The stored fly positions are compared with poziceMouchy after the candidate
+                    // move, so the fly is kept off squares it has stood on; a spider move leaves
+                    // the fly where it is, so the record marks fly moves only.
+                    if (tah.Poz_moucha == poziceMouchy)
                     {
                         pochazi = true;
                         break;
@@ -111,7 +111,7 @@ namespace pavucina
                 }
                 // A move marked int.MinValue stays selectable if every move is marked, since Max
                 // then returns int.MinValue too.
-                if(pochazi) { ohodnoceniTahu[count] = int.MinValue; }
+                if(pochazi && hraje == "M") { ohodnoceniTahu[count] = int.MinValue; }
                 vratTah(seznamMoznychTahu[count][0], seznamMoznychTahu[count][1]);
             }
 
@@ -130,6 +130,7 @@ namespace pavucina
             // moves.
             randomInt = RandomNumber(0, nejlepsiSeznamTahu.Count);
             nejlepsiTah = nejlepsiSeznamTahu[randomInt];
+            oznacenPavouk = Array.IndexOf(poziceP, nejlepsiTah[0]);
         }
 
         private void provedTah(int odkud, int kam)
@@ -183,8 +184,10 @@ namespace pavucina
                 {
                     // Negamax form: the child's score is from the next player's side, so it is
                     // negated and the window is swapped and negated; depth 0 returns the static
-                    // score of the player passed in.
-                    alfa = Math.Max(alfa, -alfaBeta(dalsiHrac, hloubka - 1, tah[0], tah[1], -beta, -alfa));
+                    // score of the player passed in. The opponent picks the reply worst for the
+                    // mover, so the move is worth the least negated reply; with no reply it keeps
+                    // beta, the best score.
+                    beta = Math.Min(beta, -alfaBeta(dalsiHrac, hloubka - 1, tah[0], tah[1], -beta, -alfa));
                     if (!(beta > alfa))
                     {
                         break;
@@ -194,7 +197,7 @@ namespace pavucina
                 // search shares the one copied board and position arrays.
                 vratTah(odkud, kam);
 
-                return alfa;
+                return beta;
             }            
         }
 
