@@ -28,6 +28,8 @@ namespace pavucina
         private string hrac;            // strana cloveka, "M" nebo "P"
         private string naTahu;
         private int oznaceno;           // cislo oznaceneho policka, 0 zadne
+        private static readonly Pen peroOznaceni = new Pen(Color.Blue, 3);
+        private static readonly StringFormat naStred = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
 
         public HlavniOkno()
         {
@@ -153,12 +155,11 @@ namespace pavucina
                     g.DrawLine(Pens.Gray, policko.X + policko.A / 2, policko.Y + policko.B / 2, soused.X + soused.A / 2, soused.Y + soused.B / 2);
                 }
             }
-            StringFormat naStred = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
             foreach (Policko policko in listPolicka)
             {
                 Rectangle r = new Rectangle(policko.X, policko.Y, policko.A, policko.B);
                 g.FillEllipse(policko.Figure == "M" ? Brushes.Gold : policko.Figure == "P" ? Brushes.IndianRed : Brushes.White, r);
-                g.DrawEllipse(policko.Position == oznaceno ? new Pen(Color.Blue, 3) : Pens.Black, r);
+                g.DrawEllipse(policko.Position == oznaceno ? peroOznaceni : Pens.Black, r);
                 g.DrawString(policko.Position + "\n" + policko.Figure, Font, Brushes.Black, r, naStred);
             }
         }
