@@ -28,6 +28,15 @@ namespace pavucina
         }
 
         [Fact]
+        public void PavouciZastoupiCestuMouchyNaOkraj()
+        {
+            foreach (string obtiznost in new[] { "lehká", "střední", "těžká", "profesionál" })
+            {
+                Assert.Equal(new[] { 5, 4 }, Tahni("P", obtiznost, 10, new[] { 5, 8, 9, 17, 27 }).NejlepsiTah);
+            }
+        }
+
+        [Fact]
         public void MouchaNevleziDoPasti()
         {
             Assert.Equal(new[] { 19, 13 }, Tahni("M", "lehká", 19, new[] { 6, 20, 23, 24, 26 }).NejlepsiTah);
