@@ -244,7 +244,7 @@ namespace pavucina
             // Weighting: each step the fly is from a free edge square counts 20 times a step of
             // total spider distance, e.g. fly 2 away and spiders 12 in total give 12 - 40 = -28
             // for the fly.
-            int vzdalenostMyskyKrajniPozice = vzdalenostMouchyOdKrajnichPolicek(volnaKrajniPole());
+            int vzdalenostMouchyKrajniPozice = vzdalenostMouchyOdKrajnichPolicek(volnaKrajniPole());
             int vzdalenostPavouka = vzdalenostPavoukuOdMouchy();
 
             
@@ -252,13 +252,13 @@ namespace pavucina
             {
                 if (mouchaVyhra()) hodnota = 1000;
                 else if (pavoukVyhra()) hodnota = -1000;
-                else hodnota = (vzdalenostPavouka - 20 * vzdalenostMyskyKrajniPozice);
+                else hodnota = (vzdalenostPavouka - 20 * vzdalenostMouchyKrajniPozice);
             }
             else 
             {
                 if (mouchaVyhra()) hodnota = -1000;
                 else if (pavoukVyhra()) hodnota = 1000;
-                else hodnota = (20 * vzdalenostMyskyKrajniPozice - vzdalenostPavouka);
+                else hodnota = (20 * vzdalenostMouchyKrajniPozice - vzdalenostPavouka);
             }
             
             return hodnota;
