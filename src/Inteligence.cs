@@ -245,20 +245,20 @@ namespace pavucina
             // total spider distance, e.g. fly 2 away and spiders 12 in total give 12 - 40 = -28
             // for the fly.
             int vzdalenostMouchyKrajniPozice = vzdalenostMouchyOdKrajnichPolicek(volnaKrajniPole());
-            int vzdalenostPavouka = vzdalenostPavoukuOdMouchy();
+            int vzdalenostPavouku = vzdalenostPavoukuOdMouchy();
 
             
             if (hrac == "M")
             {
                 if (mouchaVyhra()) hodnota = 1000;
                 else if (pavoukVyhra()) hodnota = -1000;
-                else hodnota = (vzdalenostPavouka - 20 * vzdalenostMouchyKrajniPozice);
+                else hodnota = (vzdalenostPavouku - 20 * vzdalenostMouchyKrajniPozice);
             }
             else 
             {
                 if (mouchaVyhra()) hodnota = -1000;
                 else if (pavoukVyhra()) hodnota = 1000;
-                else hodnota = (20 * vzdalenostMouchyKrajniPozice - vzdalenostPavouka);
+                else hodnota = (20 * vzdalenostMouchyKrajniPozice - vzdalenostPavouku);
             }
             
             return hodnota;
