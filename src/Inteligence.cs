@@ -67,7 +67,6 @@ namespace pavucina
             List<int> ohodnoceniTahu = new List<int>();
             int obtiznostAlfaBeta = 0;
             int nejlepsiHodnoceni = 0;
-            int randomInt = 0;
 
             // An unrecognized difficulty leaves depth 0, so each move is scored on the current
             // board alone.
@@ -128,8 +127,7 @@ namespace pavucina
             }
             // Next's upper bound is exclusive, so 0..Count-1 picks uniformly among equally scored
             // moves.
-            randomInt = RandomNumber(0, nejlepsiSeznamTahu.Count);
-            nejlepsiTah = nejlepsiSeznamTahu[randomInt];
+            nejlepsiTah = nejlepsiSeznamTahu[RandomNumber(0, nejlepsiSeznamTahu.Count)];
             oznacenPavouk = Array.IndexOf(poziceP, nejlepsiTah[0]);
         }
 
@@ -223,13 +221,11 @@ namespace pavucina
         private List<int[]> vratTahyHrace(string hrac)
         {
             List<int[]> matice = new List<int[]>();
-            List<int> pom;
             foreach (Policko policko in listProAlfaBeta)
             {
                 if (policko.Figure == hrac)
                 {
-                    pom = vratTahyZPozice(policko.Position);
-                    foreach (int p in pom)
+                    foreach (int p in vratTahyZPozice(policko.Position))
                     {
                         matice.Add(new int[2] { policko.Position, p });
                     }
