@@ -140,13 +140,13 @@ namespace pavucina
             figure.Figure = null;
 
             
-            int poziceP = 0;
+            int indexPavouka = 0;
             foreach (Policko policko in listProAlfaBeta)
             {
                 if (policko.Figure == "M")
                     poziceMouchy = policko.Position - 1;
                 else if (policko.Figure == "P")
-                    pozicePavouci[poziceP++] = policko.Position;
+                    pozicePavouci[indexPavouka++] = policko.Position;
             }
         }
 
