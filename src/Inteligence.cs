@@ -54,8 +54,7 @@ namespace pavucina
             // so trying and undoing moves never changes the caller's board.
             foreach (Policko policko in listPolicka)
             {
-                int[] arrayNeigh = (int[])policko.Neighbors.Clone();
-                Policko newPolicko = new Policko(policko.Position, policko.X, policko.Y, policko.A, policko.B, arrayNeigh);
+                Policko newPolicko = new Policko(policko.Position, policko.X, policko.Y, policko.A, policko.B, (int[])policko.Neighbors.Clone());
                 newPolicko.Figure = policko.Figure;
                 listProAlfaBeta.Add(newPolicko);
             }
